@@ -1,0 +1,71 @@
+using DalmeRex.common;
+using System;
+using System.Windows.Forms;
+
+namespace DalmeRex
+{
+    public partial class MainForm : Form
+    {
+        public static MainForm Instance;
+
+        public NaverWebBrowser nwb = new NaverWebBrowser();
+
+        bool loginPassed = false;
+
+        public MainForm()
+        {
+            InitializeComponent();
+            Instance = this;
+            campaignBidListPanel1.SetMainForm(this);
+        }
+
+        private void MainForm_Shown(object sender, EventArgs e)
+        {
+            WebLoginForm webLoginForm = new WebLoginForm();
+            webLoginForm.FormSendEvent += WebLoginForm_FormSendEvent;
+            webLoginForm.ShowDialog(this);
+
+            // 회원 로그인을 통과하지 못하고 닫히면 종료
+            if (!loginPassed)
+            {
+                Application.Exit();
+            }
+        }
+
+        private void WebLoginForm_FormSendEvent(object obj)
+        {
+            loginPassed = true;
+            menu_naver_Click(this, EventArgs.Empty);
+        }
+
+        private void menu_naver_Click(object sender, EventArgs e)
+        {
+            NaverLoginForm naverLoginForm = new NaverLoginForm();
+            naverLoginForm.Owner = this;
+            naverLoginForm.Show();
+        }
+
+        private void menu_import_Click(object sender, EventArgs e)
+        {
+            ImportForm importForm = new ImportForm();
+            importForm.getData();
+            importForm.ShowDialog(this);
+        }
+
+        private void logintimer_Tick(object sender, EventArgs e)
+        {
+            CommonUtil.getKey();
+        }
+
+        public void NaverSessionUpdate()
+        {
+            lbl_naver.Text = Session.USER_ID + "(" + Session.CUSTOMERID + ")";
+            logintimer.Start();
+        }
+
+        public static void errorReport(string str)
+        {
+            CommonUtil.errorReport(str);
+        }
+    }
+}

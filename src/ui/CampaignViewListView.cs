@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace DalmeRex.ui
+{
+    public class CampaignViewListView : ListView
+    {
+    }
+}
