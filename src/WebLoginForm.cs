@@ -442,7 +442,7 @@ namespace DalmeRex
             {
                 txtId.Text = ini.GetIniValue("Dalmerex", "DalmerexId");
                 txtPwd.Text = ini.GetIniValue("Dalmerex", "DalmerexPW");
-                cb_login.Checked = ini.GetIniValue("config", "cb_auto").ToString().Equals("Y") ? true : false;
+                cb_login.Checked = ini.GetIniValue("config", "cb_login").ToString().Equals("Y") ? true : false;
                 Task.Delay(2000).ContinueWith(_ => 
                 {
                     btnLogin_Click(sender, e);
