@@ -343,7 +343,7 @@ namespace DalmeRex.common
                     
             }
             
-            if (jsonObject["toKenList"] != null)
+            if (jsonObject != null && jsonObject["toKenList"].HasValues)
             {
 
 
