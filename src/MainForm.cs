@@ -11,6 +11,7 @@ namespace DalmeRex
         public NaverWebBrowser nwb = new NaverWebBrowser();
 
         bool loginPassed = false;
+        bool loginShowing = false;
 
         public MainForm()
         {
@@ -23,12 +24,23 @@ namespace DalmeRex
         {
             WebLoginForm webLoginForm = new WebLoginForm();
             webLoginForm.FormSendEvent += WebLoginForm_FormSendEvent;
+            loginShowing = true;
             webLoginForm.ShowDialog(this);
+            loginShowing = false;
 
             // 회원 로그인을 통과하지 못하고 닫히면 종료
             if (!loginPassed)
             {
-                Application.Exit();
+                Close();
+            }
+        }
+
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // 로그인 창의 종료(Application.Exit)는 로그인 창이 닫힌 뒤 위에서 이 창을 닫아 끝낸다
+            if (loginShowing && e.CloseReason == CloseReason.ApplicationExitCall)
+            {
+                e.Cancel = true;
             }
         }
 
