@@ -5,6 +5,8 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DalmeRex.Tests
 {
     /// <summary>
@@ -13,11 +15,24 @@ namespace DalmeRex.Tests
     /// </summary>
     static class Ui
     {
-        public static List<string> Run(Action action, bool closeBoxes = true, int timeoutMs = 30000)
+        static readonly System.Collections.Concurrent.BlockingCollection<Action> queue = new System.Collections.Concurrent.BlockingCollection<Action>();
+
+        /// <summary>
+        /// All UI work runs on one thread, as in the program, so what it posts to itself arrives.
+        /// </summary>
+        static Ui()
+        {
+            var thread = new Thread(() => { foreach (var work in queue.GetConsumingEnumerable()) work(); }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        public static List<string> Run(Action action, bool closeBoxes = true, Action<Form> onForm = null, int timeoutMs = 30000)
         {
             var seen = new List<string>();
             Exception error = null;
-            var thread = new Thread(() =>
+            var done = new ManualResetEventSlim();
+            queue.Add(() =>
             {
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
                 timer.Tick += (s, e) =>
@@ -30,18 +45,35 @@ namespace DalmeRex.Tests
                             seen.Add(field != null ? (string)field.GetValue(f) : f.Text);
                             f.Close();
                         }
+                        else if (onForm != null)
+                        {
+                            onForm(f);
+                        }
                     }
                 };
-                if (closeBoxes) timer.Start();
+                if (closeBoxes || onForm != null) timer.Start();
                 try { action(); }
                 catch (Exception ex) { error = ex; }
                 timer.Stop();
+                timer.Dispose();
+                done.Set();
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            if (!thread.Join(timeoutMs)) throw new TimeoutException("UI action did not end");
+            if (!done.Wait(timeoutMs)) throw new TimeoutException("UI action did not end");
             if (error != null) throw new Exception("UI action failed", error);
             return seen;
+        }
+
+        /// <summary>The program's data folder, where config.ini and the logs live.</summary>
+        public static string DataPath => new DalmeRex.common.LogData().getPath();
+
+        public static void Pump(int ms)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
         }
 
         public static object Call(object target, string method, params object[] args)
