@@ -19,7 +19,7 @@ namespace DalmeRex.Tests
             Ui.Run(() =>
             {
                 options(new MainForm());
-                result = Api.get_price(o, b, k, "nkw-1", "PC", "1", "grp-1", length, 1).ToArray();
+                result = Api.get_price(o, b, k, "nkw-a001-01", "PC", "1234567", "grp-a001-01", length, 1).ToArray();
             });
             return result;
         }
@@ -38,6 +38,48 @@ namespace DalmeRex.Tests
             Assert.Equal(new[] { 90, 80, 70, 70, 0 }, Price(m => m.cb_first.Checked = true, 1, 100, 10, 4).Take(5));
             Assert.Equal(new[] { 100, 90, 80 }, Price(m => m.cb_first.Checked = false, 1, 100, 10, 3).Take(3));
             Assert.Equal(new[] { 110, 100, 90 }, Price(m => m.cb_first.Checked = true, 2, 100, 10, 3).Take(3));
+        }
+
+        [Fact]
+        public void UnrankedRowsStartFromTheMinimumOrMedianEstimate()
+        {
+            SessionTests.SignIn();
+            // nkw-a001-01 on PC: bids 70, 90, 150, 400; the lowest is 70, the median 120
+            Assert.Equal(new[] { 220, 210, 200, 0 }, Price(m => m.rb_file.Checked = false, 0, 50, 10, 3).Take(4));
+            Assert.Equal(new[] { 270, 260, 0 }, Price(m => m.rb_avg.Checked = true, 0, 50, 10, 2).Take(3));
+            Assert.Equal(new[] { 650, 640 }, Price(m => m.rb_avg.Checked = true, 0, 500, 10, 2).Take(2));
+        }
+
+        static DataBid ShopRow(string referenceKey) => new DataBid
+        {
+            KeywordSearch = "사과", ReferenceKey = referenceKey, Chk = true, Order = 3, BidAmt = 300, Range = 10,
+            MinPrice = 100, MaxPrice = 1000, StatusReason = "ELIGIBLE"
+        };
+
+        [Fact]
+        public void ShoppingRankFromPcAndMobilePages()
+        {
+            // "사과" lists the ads 81001..81010: PC shows 4 a page, mobile 8
+            Ui.Run(() => new MainForm());
+            var pc = Api.GetShopOrder("PC", ShopRow("81004"));
+            Assert.Equal(4, pc.CurrentOrder);
+            Assert.Equal(new[] { 330, 320, 310, 300, 290 }, new[] { pc.P1, pc.P2, pc.P3, pc.P4, pc.P5 });
+            Assert.Equal(310, pc.BidAmt);
+            Assert.True(pc.Bold);
+
+            Assert.Equal(6, Api.GetShopOrder("PC", ShopRow("81006")).CurrentOrder);
+            Assert.Equal(3, Api.GetShopOrder("MOBILE", ShopRow("81003")).CurrentOrder);
+            Assert.Equal(10, Api.GetShopOrder("MOBILE", ShopRow("81010")).CurrentOrder);
+
+            foreach (var device in new[] { "PC", "MOBILE" })
+            {
+                var missing = Api.GetShopOrder(device, ShopRow("99999"));
+                Assert.Equal(0, missing.CurrentOrder);
+                Assert.True(missing.P1 > missing.P2 && missing.BidAmt > 300 && missing.Bold);
+                var capped = ShopRow("99999");
+                capped.MaxPrice = 350;
+                Assert.Equal(350, Api.GetShopOrder(device, capped).BidAmt);
+            }
         }
 
         [Fact]

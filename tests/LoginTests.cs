@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows.Forms;
 using DalmeRex.common;
 using Xunit;
@@ -26,6 +29,73 @@ namespace DalmeRex.Tests
                 Ui.Call(form, "WebLoginForm_KeyDown", form, new KeyEventArgs(Keys.Enter));
             });
             Assert.Equal(new[] { "아이디를 입력하세요!", "비밀번호를 입력하세요!" }, seen);
+        }
+
+        [Fact]
+        public void MembershipServerRefusesTheEncryptedLogin()
+        {
+            Config();
+            var seen = Ui.Run(() =>
+            {
+                var form = new WebLoginForm();
+                Ui.Field<TextBox>(form, "txtId").Text = "member1";
+                Ui.Field<TextBox>(form, "txtPwd").Text = "비밀1234";
+                Ui.Call(form, "btnLogin_Click", form, EventArgs.Empty);
+            });
+            Assert.Equal(new[] { Refusal() }, seen);
+            var sent = Stub.Records("searchmb.log").Last();
+            Assert.Equal("member1", Decrypt((string)sent["id"]));
+            Assert.Equal("비밀1234", Decrypt((string)sent["pw"]));
+        }
+
+        static string Refusal()
+        {
+            string refusal = null;
+            Stub.Data(d => refusal = (string)d["refusal"]);
+            return refusal;
+        }
+
+        /// <summary>AES-256-CBC, key the 32 UTF-8 bytes of the program's key, IV its first 16.</summary>
+        static string Decrypt(string sent)
+        {
+            var key = Encoding.UTF8.GetBytes(CommonData.Instance.key);
+            using (var aes = Aes.Create())
+            using (var decryptor = aes.CreateDecryptor(key, key.Take(16).ToArray()))
+            {
+                // the query is not URL-encoded, so a '+' of the Base64 text arrives as a space
+                var bytes = Convert.FromBase64String(sent.Replace(' ', '+'));
+                return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(bytes, 0, bytes.Length));
+            }
+        }
+
+        [Fact]
+        public void NewerVersionStartsTheUpdaterAndTheSameVersionDoesNot()
+        {
+            Config();
+            Func<string, string> open = version =>
+            {
+                Stub.Data(d => d["version"] = version);
+                var output = new StringWriter();
+                var console = Console.Out;
+                Console.SetOut(output);
+                try { Ui.Run(() => new WebLoginForm().Dispose()); }
+                finally { Console.SetOut(console); }
+                return output.ToString();
+            };
+            Assert.Contains("update : ", open("9.0.0.0"));
+            Assert.DoesNotContain("update : ", open("1.0.0.0"));
+        }
+
+        [Fact]
+        public void AgencyLogoComesFromTheAdId()
+        {
+            Config().SetIniValue("Dalmerex", "ad_id", "agency1");
+            Ui.Run(() =>
+            {
+                var logo = Ui.Field<Button>(new WebLoginForm(), "btn_logo");
+                Assert.Equal(new System.Drawing.Size(40, 20), logo.BackgroundImage.Size);
+                Assert.Equal(40, logo.Width);
+            });
         }
 
         [Fact]
@@ -64,10 +134,20 @@ namespace DalmeRex.Tests
                 startup.Checked = check;
                 Ui.Call(form, "cb_startup_Click", form, EventArgs.Empty);
             });
+            var shortcut = Path.Combine(Path.GetDirectoryName(typeof(WebLoginForm).Assembly.Location), "입찰도우미.lnk");
+            var startupShortcut = Environment.GetFolderPath(Environment.SpecialFolder.Startup) + "\\입찰도우미.lnk";
+            File.Delete(shortcut);
+            File.Delete(startupShortcut);
             click(true);
             Assert.Equal("True", ini.GetIniValue("Dalmerex", "startup"));
+            var served = File.ReadAllText(Path.Combine(Stub.State, "update", "입찰도우미.lnk"));
+            Func<bool> downloaded = () => { try { return File.ReadAllText(shortcut) == served; } catch (IOException) { return false; } };
+            Ui.Run(() => Stub.WaitFor(() => downloaded() && File.Exists(startupShortcut)));
+            Assert.True(downloaded());
+            Assert.True(File.Exists(startupShortcut));
             click(false);
             Assert.Equal("", ini.GetIniValue("Dalmerex", "startup"));
+            Assert.False(File.Exists(startupShortcut));
         }
 
         [Fact]

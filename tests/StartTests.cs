@@ -28,11 +28,15 @@ namespace DalmeRex.Tests
         }
 
         [Fact]
-        public void AnUnhandledErrorShowsTheErrorDialog()
+        public void AnUnhandledErrorShowsTheErrorDialogAndSendsTheReport()
         {
+            DalmeRex.common.Session.KU_ID = "member1";
             var seen = Ui.Run(() => Ui.Call(program, "Application_ThreadException", null,
                 new ThreadExceptionEventArgs(new InvalidOperationException("boom"))));
             Assert.Contains("boom", seen.Single());
+            var report = Stub.Records("set_err.log").Last();
+            Assert.Equal("member1", (string)report["mb_id"]);
+            Assert.Contains("boom", (string)report["str"]);
         }
     }
 }
