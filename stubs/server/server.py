@@ -258,7 +258,7 @@ class Handler(BaseHTTPRequestHandler):
     def login_page(self, message):
         return page("검색광고 로그인", "<a class=\"naver_login_btn\" href=\"#login\">네이버 아이디로 로그인</a>"
                     "<p class=\"error\">%s</p><form id=\"login\" method=\"post\" action=\"/login\">"
-                    "<input name=\"id\" id=\"id\"><input name=\"pw\" id=\"pw\" type=\"password\">"
+                    "<input name=\"id\" id=\"id\" autofocus><input name=\"pw\" id=\"pw\" type=\"password\">"
                     "<button type=\"submit\" id=\"log.login\">로그인</button></form>" % html.escape(message))
 
     def atower(self, method, path):
