@@ -46,7 +46,7 @@ namespace Microsoft.Web.WebView2.Core
 
             var session = Send("POST", baseUrl + "/session", new
             {
-                capabilities = new { alwaysMatch = new Newtonsoft.Json.Linq.JObject(new JProperty("goog:chromeOptions", JObject.FromObject(new { args })) ) }
+                capabilities = new { alwaysMatch = new JObject { ["goog:chromeOptions"] = JObject.FromObject(new { args }) } }
             });
             sessionUrl = baseUrl + "/session/" + session["value"]["sessionId"];
         }

@@ -60,7 +60,8 @@ def make_certificates(folder):
     def run(*args):
         subprocess.run(["openssl", *args], check=True, capture_output=True)
     run("req", "-x509", "-newkey", "rsa:2048", "-nodes", "-keyout", key, "-out", ca, "-days", "3650",
-        "-subj", "/CN=DalmeRex stand-in CA", "-addext", "basicConstraints=critical,CA:TRUE",
+        # a subject of its own: the trust store files a CA by its subject
+        "-subj", "/CN=DalmeRex stand-in CA " + secrets.token_hex(4), "-addext", "basicConstraints=critical,CA:TRUE",
         "-addext", "keyUsage=critical,keyCertSign,cRLSign")
     csr, ext = os.path.join(folder, "host.csr"), os.path.join(folder, "host.ext")
     with open(ext, "w") as f:
