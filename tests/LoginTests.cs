@@ -116,7 +116,7 @@ namespace DalmeRex.Tests
                 autoLogin.Checked = false;
                 // the automatic login comes two seconds after the load
                 Ui.Field<TextBox>(form, "txtId").Text = "";
-                Ui.Pump(2500);
+                Stub.WaitFor(() => false, 2500);
             });
             Assert.Equal("N", ini.GetIniValue("config", "cb_login"));
             Assert.Equal(new[] { "아이디를 입력하세요!" }, seen);

@@ -66,16 +66,6 @@ namespace DalmeRex.Tests
         /// <summary>The program's data folder, where config.ini and the logs live.</summary>
         public static string DataPath => new DalmeRex.common.LogData().getPath();
 
-        public static void Pump(int ms)
-        {
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
         public static object Call(object target, string method, params object[] args)
         {
             var type = target as Type ?? target.GetType();
