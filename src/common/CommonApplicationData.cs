@@ -5,19 +5,17 @@ namespace DalmeRex.common
 {
     /// <summary>
     /// The folder company\application under CommonApplicationData, made when missing. The all-users
-    /// flag is kept for callers; granting other users access is left to the folder's own rights.
+    /// flag is taken from callers; granting other users access is left to the folder's own rights.
     /// </summary>
     public class CommonApplicationData
     {
         private readonly string applicationFolder;
         private readonly string companyFolder;
-        private readonly bool allUsers;
 
         public CommonApplicationData(string companyFolder, string applicationFolder, bool allUsers)
         {
             this.companyFolder = companyFolder;
             this.applicationFolder = applicationFolder;
-            this.allUsers = allUsers;
             Directory.CreateDirectory(ApplicationFolderPath);
         }
 

@@ -13,7 +13,6 @@ namespace Microsoft.Web.WebView2.Core
 
     public class CoreWebView2Environment
     {
-        public string BrowserExecutableFolder { get; private set; }
         public string UserDataFolder { get; private set; }
         public CoreWebView2EnvironmentOptions Options { get; private set; }
 
@@ -21,7 +20,6 @@ namespace Microsoft.Web.WebView2.Core
         {
             return Task.FromResult(new CoreWebView2Environment
             {
-                BrowserExecutableFolder = browserExecutableFolder,
                 UserDataFolder = userDataFolder,
                 Options = options ?? new CoreWebView2EnvironmentOptions()
             });
