@@ -33,6 +33,11 @@ namespace DalmeRex
             {
                 Close();
             }
+            else
+            {
+                // Mono 는 숨겨서 끝난 모달 로그인 창의 주인 창을 비활성으로 남긴다
+                Enabled = true;
+            }
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
