@@ -71,7 +71,14 @@ namespace DalmeRex
 
         private void logintimer_Tick(object sender, EventArgs e)
         {
-            CommonUtil.getKey();
+            try
+            {
+                CommonUtil.getKey();
+            }
+            catch (NotImplementedException)
+            {
+                // Mono 는 getKey 마지막의 GC.WaitForFullGCComplete 를 구현하지 않았다 (갱신은 끝난 뒤)
+            }
         }
 
         public void NaverSessionUpdate()

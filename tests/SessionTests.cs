@@ -8,19 +8,10 @@ namespace DalmeRex.Tests
 {
     public class SessionTests
     {
-        /// <summary>
-        /// Raises the timer's Tick. Mono does not implement GC.WaitForFullGCComplete, the last
-        /// call of getKey, so that one exception is let through here.
-        /// </summary>
+        /// <summary>Raises the timer's Tick, as the running timer does; nothing may come out of it.</summary>
         static void Tick(System.Windows.Forms.Timer timer)
         {
-            try
-            {
-                typeof(System.Windows.Forms.Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timer, new object[] { EventArgs.Empty });
-            }
-            catch (TargetInvocationException e) when (e.InnerException is NotImplementedException)
-            {
-            }
+            typeof(System.Windows.Forms.Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timer, new object[] { EventArgs.Empty });
         }
 
         /// <summary>Signs in through the sign-in page's form and fetches the token pair.</summary>
