@@ -23,6 +23,11 @@ namespace DalmeRex
         private void MainForm_Shown(object sender, EventArgs e)
         {
             WebLoginForm webLoginForm = new WebLoginForm();
+            // 새 버전이면 로그인 창이 업데이트 프로그램을 실행하고 이 창까지 닫는다 (Application.ExitThread)
+            if (IsDisposed)
+            {
+                return;
+            }
             webLoginForm.FormSendEvent += WebLoginForm_FormSendEvent;
             loginShowing = true;
             webLoginForm.ShowDialog(this);

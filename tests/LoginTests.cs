@@ -72,18 +72,31 @@ namespace DalmeRex.Tests
         public void NewerVersionStartsTheUpdaterAndTheSameVersionDoesNot()
         {
             Config();
-            Func<string, string> open = version =>
+            var log = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "DalmerexUpdate.log");
+            Func<string, bool> start = version =>
             {
+                File.Delete(log);
                 Stub.Data(d => d["version"] = version);
-                var output = new StringWriter();
-                var console = Console.Out;
-                Console.SetOut(output);
-                try { Ui.Run(() => new WebLoginForm().Dispose()); }
-                finally { Console.SetOut(console); }
-                return output.ToString();
+                bool loginShown = false;
+                // the program ends by itself after starting the updater; else the login is closed
+                Ui.Run(StartTests.Main, onForm: f =>
+                {
+                    if (f is WebLoginForm login && login.Visible && !loginShown)
+                    {
+                        loginShown = true;
+                        Ui.Call(login, "btn_close_Click", login, EventArgs.Empty);
+                    }
+                });
+                return loginShown;
             };
-            Assert.Contains("update : ", open("9.0.0.0"));
-            Assert.DoesNotContain("update : ", open("1.0.0.0"));
+            int reports = Stub.Records("set_err.log").Length;
+            Assert.False(start("9.0.0.0"));
+            Assert.Equal(reports, Stub.Records("set_err.log").Length);
+            Stub.WaitFor(() => File.Exists(log));
+            Assert.Equal(Environment.CurrentDirectory, File.ReadAllText(log).Trim());
+
+            Assert.True(start("1.0.0.0"));
+            Assert.False(File.Exists(log));
         }
 
         [Fact]
