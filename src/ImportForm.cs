@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Net;
 using System.Threading;
 using System.Windows.Forms;
@@ -95,7 +96,7 @@ namespace DalmeRex
             string p_place = this.websendData.httpGet(Session.KEYWORD_URL + "/cs/import_log.php?mb_id=" + Session.KU_ID + "&type=naver&dir=" + data.SubItems[2].Text);
             Console.WriteLine(Session.KEYWORD_URL + "/cs/import_log.php?mb_id=" + Session.KU_ID + "&type=naver&dir=" + data.SubItems[2].Text);
             JObject jo = JObject.Parse(p_place);
-            tb_debug.Text = "데이타 복원중입니다." + Environment.NewLine;
+            Invoke(new MethodInvoker(() => tb_debug.Text = "데이타 복원중입니다." + Environment.NewLine));
             if (jo != null)
             {
                 if (jo["result"] != null)
@@ -110,23 +111,26 @@ namespace DalmeRex
                             p = i * 100 / cnt;
                             if (jo["log" + j.ToString()] != null)
                             {
-                                WebClient client = new WebClient();
-
-                                Console.WriteLine(jo["log" + j.ToString()]);
-                                if (!jo["log" + j.ToString()].ToString().Equals("info.txt"))
+                                using (WebClient client = new WebClient())
                                 {
-                                    logdata.logDel(logdata.getPath() + "/" + jo["log" + j.ToString()].ToString());
-                                    try
+                                    Console.WriteLine(jo["log" + j.ToString()]);
+                                    if (!jo["log" + j.ToString()].ToString().Equals("info.txt"))
                                     {
-                                        client.DownloadFileAsync(new Uri(Session.KEYWORD_URL + "/data/backup/" + Session.KU_ID + "/naver/" + data.SubItems[2].Text + "/" + jo["log" + j.ToString()].ToString()), logdata.getPath() + "/" + jo["log" + j.ToString()].ToString());
-                                        tb_debug.AppendText("복원완료 :  : " + jo["log" + j.ToString()].ToString() + Environment.NewLine);
-                                        Thread.Sleep(1000);
-                                        worker.ReportProgress(p);
-                                        Console.WriteLine(p.ToString() + " :" +cnt.ToString());
-                                    }
-                                    catch (NotSupportedException e1)
-                                    {
-                                        Console.WriteLine(e1.ToString());
+                                        try
+                                        {
+                                            // 받은 뒤에만 기존 파일을 바꾼다
+                                            byte[] file = client.DownloadData(new Uri(Session.KEYWORD_URL + "/data/backup/" + Session.KU_ID + "/naver/" + data.SubItems[2].Text + "/" + jo["log" + j.ToString()].ToString()));
+                                            logdata.logDel(logdata.getPath() + "/" + jo["log" + j.ToString()].ToString());
+                                            File.WriteAllBytes(logdata.getPath() + "/" + jo["log" + j.ToString()].ToString(), file);
+                                            Invoke(new MethodInvoker(() => tb_debug.AppendText("복원완료 :  : " + jo["log" + j.ToString()].ToString() + Environment.NewLine)));
+                                            Thread.Sleep(1000);
+                                            worker.ReportProgress(p);
+                                            Console.WriteLine(p.ToString() + " :" +cnt.ToString());
+                                        }
+                                        catch (NotSupportedException e1)
+                                        {
+                                            Console.WriteLine(e1.ToString());
+                                        }
                                     }
                                 }
                             }
@@ -135,9 +139,12 @@ namespace DalmeRex
                 }
             }//json객채
             logdata.logDel(logdata.getPath() + "/info.txt");
-            tb_debug.AppendText("가져오기 완료 아래주소에 저장됩니다." + Environment.NewLine);
-            tb_debug.AppendText(logdata.getPath() + Environment.NewLine);
-            btn_ok.Enabled = true;
+            Invoke(new MethodInvoker(() =>
+            {
+                tb_debug.AppendText("가져오기 완료 아래주소에 저장됩니다." + Environment.NewLine);
+                tb_debug.AppendText(logdata.getPath() + Environment.NewLine);
+                btn_ok.Enabled = true;
+            }));
         }
 
         // Back on the 'UI' thread so we can update the progress bar
@@ -151,7 +158,7 @@ namespace DalmeRex
         void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             selected = -1;
-            AutoClosingMessageBox.Show("프로그램 종료 후 재실행해주세요", "caption", 1000);
+            AutoClosingMessageBox.Show(e.Error != null ? "복원에 실패했습니다 : " + e.Error.Message : "프로그램 종료 후 재실행해주세요", "caption", 1000);
             btn_ok.Text = "복원하기";
             btn_ok.Enabled = true;
             btn_close.Enabled = true;
@@ -204,7 +211,7 @@ namespace DalmeRex
         void worker2_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             selected = -1;
-            AutoClosingMessageBox.Show("프로그램 종료 후 재실행해주세요", "caption", 1000);
+            AutoClosingMessageBox.Show(e.Error != null ? "삭제에 실패했습니다 : " + e.Error.Message : "프로그램 종료 후 재실행해주세요", "caption", 1000);
             btn_ok.Text = "복원하기";
             btn_ok.Enabled = true;
             btn_close.Enabled = true;
@@ -225,15 +232,20 @@ namespace DalmeRex
                 {
                     if (jo["result"].ToString().Equals("01"))
                     {
-                           
+                        Invoke(new MethodInvoker(() =>
+                        {
                             listView1.Items.Clear();
                             listView1.Invalidate();
                             getData();
+                        }));
                     }
                 } 
             }
-            listView1.Invalidate();
-            btn_ok.Enabled = true;
+            Invoke(new MethodInvoker(() =>
+            {
+                listView1.Invalidate();
+                btn_ok.Enabled = true;
+            }));
         }
 
 
