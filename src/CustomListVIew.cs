@@ -37,7 +37,7 @@ namespace DalmeRex
         protected override void WndProc(ref Message m)
         {
             Console.Write("erro catch" + m.Msg.ToString());
-
+            base.WndProc(ref m);
         }
 
     }

@@ -358,9 +358,8 @@ namespace DalmeRex
             {
                 Console.WriteLine("❌ 쿠키 저장 실패: " + ex.Message);
                 MessageBox.Show("쿠키 저장에 실패했습니다: " + ex.Message);
-                // Close does not stop this method; execution continues to the Session assignments
-                // below.
                 this.Close();
+                return;
             }
 
             Session.USER_ID = result.Trim('"'); // 따옴표 제거하여 저장

@@ -101,13 +101,15 @@ namespace DalmeRex.Tests
                 Assert.True(panel.bidLv.Items[2].Selected);
                 Assert.False(panel.bidLv.Items[0].Selected);
 
+                panel.tbCurrentRank.Text = "";
+                Ui.Call(panel, "BtnChange_Click", panel, EventArgs.Empty);
                 panel.tbCurrentRank.Text = "5";
                 panel.tbTargetRank.Text = "2";
                 Ui.Call(panel, "BtnChange_Click", panel, EventArgs.Empty);
                 Ui.Call(panel, "BtnSave_Click", panel, EventArgs.Empty);
             });
             Assert.Equal(new[] { 2, 3, 2 }, rows.Select(r => r.Order));
-            Assert.Equal(new[] { "현재 목표 순위 5위를 2위로 변경합니다.", "설정이 저장되었습니다." }, seen);
+            Assert.Equal(new[] { "순위는 숫자로 입력하세요!", "현재 목표 순위 5위를 2위로 변경합니다.", "설정이 저장되었습니다." }, seen);
         }
 
         [Fact]

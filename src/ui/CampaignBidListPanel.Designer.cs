@@ -179,8 +179,12 @@ namespace DalmeRex.ui
 
             if (bidLv.dataBid != null)
             {
-                int iCsr = Int32.Parse(csr);
-                int iTsr = Int32.Parse(tsr);
+                int iCsr, iTsr;
+                if (!Int32.TryParse(csr, out iCsr) || !Int32.TryParse(tsr, out iTsr))
+                {
+                    MessageBox.Show("순위는 숫자로 입력하세요!");
+                    return;
+                }
 
                 for (int i = 0; i < bidLv.dataBid.Length; i++)
                 {
