@@ -144,7 +144,7 @@ namespace DalmeRex
             shortcut.Description = "네이버자동입찰솔류션";
 
             string fileName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\입찰도우미.lnk";
-            string URL = "http://updates.example/update/naver/입찰도우미.lnk";
+            string URL = "https://updates.example/update/naver/입찰도우미.lnk";
 
             if (!File.Exists(fileName))
             {

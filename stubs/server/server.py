@@ -7,7 +7,7 @@ with a certificate signed by a CA made here with openssl (trusted through cert-s
 
   ad.dalmerex.example        the maker's member server: the membership (licence) check, which
                              always refuses; error reports; backups; agency logos
-  dalmerex.example           the update version        updates.example  the shortcut file
+  dalmerex.example           the update version        updates.example  the shortcut file (https)
   shopping.naver.com,        shopping result pages (PC: 4 ads a page, mobile: 8)
   m.shopping.naver.com
   searchad.naver.com         advertiser sign-in pages (an ad and sign-in service: a plain stand-in)
@@ -31,7 +31,7 @@ import threading
 import urllib.parse
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
-TLS_HOSTS = ["searchad.naver.com", "atower.searchad.naver.com", "manage.searchad.naver.com"]
+TLS_HOSTS = ["searchad.naver.com", "atower.searchad.naver.com", "manage.searchad.naver.com", "updates.example"]
 STATE = ""
 sessions = {}   # session cookie -> account id
 tokens = {}     # token -> account id
@@ -155,7 +155,7 @@ class Handler(BaseHTTPRequestHandler):
             return self.reply(502, {"error": "no stand-in for " + host})
         route(self, method, path)
 
-    # ---- the maker's servers (plain http) ----
+    # ---- the maker's servers (plain http; the shortcut file https) ----
     def member_server(self, method, path):
         q = self.query
         if path == "/cs/searchmb.php":
