@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DalmeRex.common;
 using DalmeRex.ui;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace DalmeRex.Tests
@@ -68,6 +69,13 @@ namespace DalmeRex.Tests
             Assert.True(pc.Bold);
 
             Assert.Equal(6, Api.GetShopOrder("PC", ShopRow("81006")).CurrentOrder);
+            // the total counted on the last page stays: 81010 is 2nd of the 2 ads on page 3
+            Assert.Equal(10, Api.GetShopOrder("PC", ShopRow("81010")).OrderLength);
+            // a last page with no ads: the total is the ads on the pages before it
+            Stub.Data(d => d["shopping"]["배"] = new JArray(Enumerable.Range(82001, 8).Select(i => i.ToString())));
+            var eight = ShopRow("99999");
+            eight.KeywordSearch = "배";
+            Assert.Equal(8, Api.GetShopOrder("PC", eight).OrderLength);
             Assert.Equal(3, Api.GetShopOrder("MOBILE", ShopRow("81003")).CurrentOrder);
             Assert.Equal(10, Api.GetShopOrder("MOBILE", ShopRow("81010")).CurrentOrder);
 

@@ -43,7 +43,7 @@ namespace DalmeRex.common
                 var pageSource = hw.Load(url);
                 // On PC each ad slot is an li with this class and a page is counted as four ads.
                 // Rank = page*4 - (4 - position), so the third ad on page 2 is 8 - 1 = 7.
-                var node2 = pageSource.DocumentNode.SelectNodes("//li[@class='ad _itemSection']");
+                var node2 = pageSource.DocumentNode.SelectNodes("//li[@class='ad _itemSection']") ?? new HtmlNodeCollection(pageSource.DocumentNode);
                 if (node2 != null)
                 {
 
@@ -483,7 +483,7 @@ namespace DalmeRex.common
                 dataBid.P11 = gapval[10];
                 dataBid.P12 = gapval[11];
             // A target beyond rank 11 uses slot 10 (P11). For example Order=15 reads gapval[10].
-            dataBid.OrderLength = 11;
+            int orderLength = 11;
             if (dataBid.Chk && dataBid.Order > 0 && dataBid.MinPrice > 40 && dataBid.MaxPrice > 40 && dataBid.StatusReason.Equals("ELIGIBLE"))
                 {
                     int price = 0;
@@ -492,9 +492,9 @@ namespace DalmeRex.common
                     {
                         price = gapval[0];
                     }
-                    else if(dataBid.Order > dataBid.OrderLength)
+                    else if(dataBid.Order > orderLength)
                     {
-                        price = gapval[dataBid.OrderLength-1];
+                        price = gapval[orderLength-1];
                     }
                     else
                     {
