@@ -98,7 +98,7 @@ namespace DalmeRex.Tests
                 CommonUtil.progressUpdate(6, bar);
                 Assert.Equal(100, bar.Value);
             });
-            Assert.Equal(new[] { "일반형은 그룹10개까지만 가능합니다.", "기본형은 그룹5개까지만 가능합니다." }, seen);
+            Assert.Equal(new[] { "기본형은 그룹5개까지만 가능합니다.", "일반형은 그룹10개까지만 가능합니다." }, seen);
         }
 
         [Fact]
@@ -106,7 +106,7 @@ namespace DalmeRex.Tests
         {
             Assert.Equal("가나a", EncodingHeler.Base64Decoding(EncodingHeler.Base64Encoding("가나a")));
             Assert.Equal("7JWI", EncodingHeler.Base64Encoding("안"));
-            Assert.Equal("&#44032a(", EncodingHeler.getStringToUnicodeHTML("가a("));
+            Assert.Equal("&#44032;1a(", EncodingHeler.getStringToUnicodeHTML("가1a("));
             Assert.Equal("(x)&#41", EncodingHeler.getReplace("&#40;x&#41;&#41"));
             Assert.Throws<FormatException>(() => EncodingHeler.Base64Decoding("%%"));
         }

@@ -23,9 +23,9 @@ namespace DalmeRex.common
         }
 
         /// <summary>
-        /// Replaces each OtherLetter character with "&amp;#" and its decimal code, while letters
-        /// with case and all other characters pass through unchanged. For example, U+AC00 becomes
-        /// "&amp;#44032".
+        /// Replaces each OtherLetter character with "&amp;#", its decimal code and ";", while
+        /// letters with case and all other characters pass through unchanged. For example, U+AC00
+        /// becomes "&amp;#44032;".
         /// </summary>
         public static String getStringToUnicodeHTML(String str)
         {
@@ -35,7 +35,7 @@ namespace DalmeRex.common
                 if (char.GetUnicodeCategory(c) == System.Globalization.UnicodeCategory.OtherLetter)
                 {
                     int value = Convert.ToInt32(c);
-                    buf.Append("&#" + value.ToString());
+                    buf.Append("&#" + value.ToString() + ";");
                 }
                 else
                 {
