@@ -56,8 +56,10 @@ namespace DalmeRex.common {
                     // 400 is the only status that gets its own return value. All other error
                     // statuses fall through to return "".
                     if (response.StatusCode == HttpStatusCode.BadRequest) {
+                        response.Close();
                         return "BadRequest";
                     }
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -100,6 +102,7 @@ namespace DalmeRex.common {
                     Console.WriteLine("{0} : {1} : {2}",
                         response.StatusCode, response.StatusDescription
                         , (int)response.StatusCode);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -136,10 +139,10 @@ namespace DalmeRex.common {
                 httpWebRequest.ContentType = "application/json";
                 httpWebRequest.Timeout = 3000;
                 using (var stream = httpWebRequest.GetRequestStream()) {
-                    // ASCII encodes every char as exactly one byte, and any non-ASCII char becomes
-                    // '?'. That is why data.Length equals the number of bytes produced. For
-                    // example, {"a":1} is 7 chars and 7 bytes.
-                    stream.Write(Encoding.ASCII.GetBytes(data), 0, data.Length);
+                    // JSON goes as UTF-8, so a non-ASCII char takes more than one byte. For
+                    // example, {"a":"가"} is 9 chars and 11 bytes.
+                    byte[] body = Encoding.UTF8.GetBytes(data);
+                    stream.Write(body, 0, body.Length);
                 }
                 WebResponse response = httpWebRequest.GetResponse();
                 Stream receiveStream = response.GetResponseStream();
@@ -153,6 +156,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine("aaa : " + webException.Message);
                 }
@@ -182,14 +186,15 @@ namespace DalmeRex.common {
                 
                 httpWebRequest.Headers.Add("Authorization",  "Bearer " + key);
                 // ContentLength must be set before GetRequestStream and must match the bytes
-                // written. The ASCII encoding keeps that at data.Length.
-                httpWebRequest.ContentLength = data.Length;
+                // written: the UTF-8 bytes the charset names.
+                byte[] body = Encoding.UTF8.GetBytes(data);
+                httpWebRequest.ContentLength = body.Length;
                 httpWebRequest.ContentType = "application/json;charset=UTF-8";
                 httpWebRequest.Referer = refer;
                 httpWebRequest.Timeout = 3000;
                 httpWebRequest.CookieContainer = cookie;
                 using (var stream = httpWebRequest.GetRequestStream()) {
-                    stream.Write(Encoding.ASCII.GetBytes(data), 0, data.Length);
+                    stream.Write(body, 0, body.Length);
                 }
                 WebResponse response = httpWebRequest.GetResponse();
                 Stream receiveStream = response.GetResponseStream();
@@ -203,6 +208,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -240,6 +246,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -267,6 +274,7 @@ namespace DalmeRex.common {
                 // way.
                 httpWebRequest.Accept = "application/json, text/plain, */*";
                 httpWebRequest.Headers.Add("Accept-Encoding", "gzip");
+                httpWebRequest.AutomaticDecompression = DecompressionMethods.GZip;
                 WebResponse response = httpWebRequest.GetResponse();
                 Stream receiveStream = response.GetResponseStream();
                 content = new StreamReader(receiveStream).ReadToEnd();
@@ -279,6 +287,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -308,6 +317,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -339,6 +349,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -378,6 +389,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -441,6 +453,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -480,6 +493,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -517,9 +531,9 @@ namespace DalmeRex.common {
 
                 resultesponse = httpWebRequest.GetResponse() as HttpWebResponse;
                 // Status 400 and above arrives as a WebException in the catch below and is not
-                // retried. Only a response other than 200 that GetResponse returns normally
+                // retried. Any 2xx is a success; only a 3xx that GetResponse returns normally
                 // reaches this retry.
-                if (resultesponse.StatusCode != HttpStatusCode.OK) {
+                if ((int)resultesponse.StatusCode >= 300) {
                     // The response is closed before retrying so its connection returns to the
                     // pool. Unclosed responses hold connections and can stall later requests to
                     // the same host.
@@ -541,6 +555,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -580,6 +595,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -622,6 +638,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -643,15 +660,16 @@ namespace DalmeRex.common {
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
                 httpWebRequest.CookieContainer = cookie;
                 httpWebRequest.Method = "POST";
-                // The content type is supplied by the caller, but the body is still written as
-                // ASCII bytes.
+                // The content type is supplied by the caller (JSON with charset=UTF-8), and the body
+                // is written as UTF-8 bytes.
+                byte[] body = Encoding.UTF8.GetBytes(postData);
                 httpWebRequest.ContentType = contentType;
-                httpWebRequest.ContentLength = postData.Length;
+                httpWebRequest.ContentLength = body.Length;
                 httpWebRequest.Referer = refer;
                 httpWebRequest.Timeout = 3000;
                 httpWebRequest.Headers.Add("Authorization", "Bearer " + key);
                 using (var stream = httpWebRequest.GetRequestStream()) {
-                    stream.Write(Encoding.ASCII.GetBytes(postData), 0, postData.Length);
+                    stream.Write(body, 0, body.Length);
                 }
 
                 HttpWebResponse response = httpWebRequest.GetResponse() as HttpWebResponse;
@@ -666,6 +684,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -707,6 +726,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -746,6 +766,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
@@ -791,6 +812,7 @@ namespace DalmeRex.common {
             catch (WebException webException) {
                 result = 0;
                 Console.WriteLine(webException.ToString());
+                webException.Response?.Close();
             }
             catch (Exception exception) {
                 result = 0;
@@ -819,6 +841,7 @@ namespace DalmeRex.common {
                 catch (WebException webException) {
                     // An error status leaves responseString empty, which leads to -1 below.
                     Console.WriteLine(webException.ToString());
+                    webException.Response?.Close();
                 }
 
                 Console.WriteLine(responseString);
@@ -850,6 +873,7 @@ namespace DalmeRex.common {
                 }
                 catch (WebException webException) {
                     Console.WriteLine(webException.ToString());
+                    webException.Response?.Close();
                 }
 
                 Console.WriteLine(responseString);
@@ -877,6 +901,7 @@ namespace DalmeRex.common {
                 httpWebRequest.Referer = refer;
                 httpWebRequest.Headers.Add("Accept-Language", "ko-KR");
                 httpWebRequest.Headers.Add("Accept-Encoding", "gzip, deflate");
+                httpWebRequest.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                 httpWebRequest.UserAgent = agent;
                 // The Host header is fixed to search.naver.com, whatever host url names.
                 httpWebRequest.Host = "search.naver.com";
@@ -890,6 +915,7 @@ namespace DalmeRex.common {
                     HttpWebResponse response = (HttpWebResponse) webException.Response;
                     Console.WriteLine(response.ResponseUri);
                     Console.WriteLine("{0} : {1}", response.StatusCode, response.StatusDescription);
+                    response.Close();
                 } else {
                     Console.WriteLine(webException.Message);
                 }
