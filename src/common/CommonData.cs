@@ -139,7 +139,7 @@ namespace DalmeRex.common
                     }
                     else
                     {
-                        AutoClosingMessageBox.Show(item["refundableAmt"].ToString(), "caption", 3000);
+                        AutoClosingMessageBox.Show("비즈머니 가져오기 실패", "caption", 3000);
                     }
                 }
             }catch(Exception ex)
@@ -153,7 +153,7 @@ namespace DalmeRex.common
         }
         public void errorReport(string str)
         {
-            websendData.httpGet(Session.KEYWORD_URL + "/cs/set_err.php?mb_id=" + Session.KU_ID + "&str=" + str);
+            websendData.httpGet(Session.KEYWORD_URL + "/cs/set_err.php?mb_id=" + Session.KU_ID + "&str=" + System.Web.HttpUtility.UrlEncode(str));
         }
     }
 }

@@ -195,18 +195,18 @@ namespace DalmeRex.common
         {
             if (Session.GROUP_MAX > 5)
             {
-                AutoClosingMessageBox.Show("기본형은 그룹5개까지만 가능합니다.", "caption", 1000);
+                AutoClosingMessageBox.Show("일반형은 그룹10개까지만 가능합니다.", "caption", 1000);
             }
             else
             {
-                AutoClosingMessageBox.Show("일반형은 그룹10개까지만 가능합니다.", "caption", 1000);
+                AutoClosingMessageBox.Show("기본형은 그룹5개까지만 가능합니다.", "caption", 1000);
             }
                
         }
         public static void errorReport(string str)
         {
             WebSendData websendData = new WebSendData();
-            websendData.httpGet(Session.KEYWORD_URL + "/cs/set_err.php?mb_id=" + Session.KU_ID + "&str=" + str);
+            websendData.httpGet(Session.KEYWORD_URL + "/cs/set_err.php?mb_id=" + Session.KU_ID + "&str=" + System.Web.HttpUtility.UrlEncode(str));
         }
         /// <summary>
         /// Walks the bar from 1 to step*20, capped at 100, so step 5 or more fills it. Each tick

@@ -286,7 +286,7 @@ namespace DalmeRex.common
                             sLine = sr.ReadLine();
                             if (i == line)
                             {
-                                using (TextWriter tw = new StreamWriter(filePath))
+                                using (TextWriter tw = new StreamWriter(filePath, true))
                                 {
                                     readText[line] = content;
                                 }

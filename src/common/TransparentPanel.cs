@@ -30,6 +30,7 @@ namespace DalmeRex.common
 
         protected override void OnResize(EventArgs eventargs)
         {
+            base.OnResize(eventargs);
             // Because the panel paints no background of its own, the parent must repaint the
             // covered area after every resize.
             if (this.Parent == null) return;
