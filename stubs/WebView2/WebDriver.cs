@@ -38,7 +38,9 @@ namespace Microsoft.Web.WebView2.Core
             var args = new[] { "--no-sandbox", "--disable-dev-shm-usage", "--no-first-run", "--disable-gpu",
                 "--disable-background-networking", "--disable-component-update", "--disable-sync",
                 // the stand-in server's certificate is made here, not by a public CA
-                "--ignore-certificate-errors" }.ToList();
+                "--ignore-certificate-errors",
+                // an app window: the page only, no address bar to take the keyboard, as in WebView2
+                "--app=data:," }.ToList();
             if (!string.IsNullOrEmpty(environment.UserDataFolder)) args.Add("--user-data-dir=" + environment.UserDataFolder);
             args.AddRange((environment.Options.AdditionalBrowserArguments ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
             string proxy = Environment.GetEnvironmentVariable("http_proxy");
