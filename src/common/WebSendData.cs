@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using Newtonsoft.Json.Linq;
-using string_ = System.String;
 
 namespace DalmeRex.common {
     /// <summary>
@@ -524,30 +523,30 @@ namespace DalmeRex.common {
                 httpWebRequest.ContentLength = postData.Length;
                 httpWebRequest.Referer = refer;
                 httpWebRequest.Timeout = 3000;
-                HttpWebResponse resultesponse;
+                HttpWebResponse response;
                 using (var stream = httpWebRequest.GetRequestStream()) {
                     stream.Write(Encoding.ASCII.GetBytes(postData), 0, postData.Length);
                 }
 
-                resultesponse = httpWebRequest.GetResponse() as HttpWebResponse;
+                response = httpWebRequest.GetResponse() as HttpWebResponse;
                 // Status 400 and above arrives as a WebException in the catch below and is not
                 // retried. Any 2xx is a success; only a 3xx that GetResponse returns normally
                 // reaches this retry.
-                if ((int)resultesponse.StatusCode >= 300) {
+                if ((int)response.StatusCode >= 300) {
                     // The response is closed before retrying so its connection returns to the
                     // pool. Unclosed responses hold connections and can stall later requests to
                     // the same host.
-                    resultesponse.Close();
+                    response.Close();
                     System.Threading.Thread.Sleep(1000);
                     // The recursion depth is bounded by retryCount, which drops by one on every
                     // call.
                     return httpPost(url, cookie, postData, refer, --retryCount);
                 }
 
-                Stream receiveStream = resultesponse.GetResponseStream();
+                Stream receiveStream = response.GetResponseStream();
                 responseString = new StreamReader(receiveStream).ReadToEnd();
                 receiveStream.Close();
-                resultesponse.Close();
+                response.Close();
             }
             catch (WebException webException) {
                 // 실패하면 WebException 예외가 발생
