@@ -168,9 +168,8 @@ namespace DalmeRex.common
 
             List<int> amt = new int[15].ToList();
             string bidtyp = "PC";
-            int Lenth = length;
             JObject jsonObject;
-            string authye = "https://manage.searchad.naver.com/api/estimate/exposure-minimum-bid/id";
+            string estimateUrl = "https://manage.searchad.naver.com/api/estimate/exposure-minimum-bid/id";
             string url = "https://manage.searchad.naver.com/customers/" + customerId + "/adgroups/" + cpcGroupId;
             if (_bidType.Equals("PC"))
             {
@@ -208,7 +207,7 @@ namespace DalmeRex.common
                     // Ranked: k is added per rank above o and subtracted per rank below it, with a
                     // floor of 70. For example o=3, b=100, k=10, length=5 gives
                     // [120,110,100,90,80].
-                    for (int i = 1; i < Lenth + 1; i++)
+                    for (int i = 1; i < length + 1; i++)
                     {
                         if (i > o)
                         {
@@ -226,7 +225,7 @@ namespace DalmeRex.common
                         {
                             price = 70;
                         }
-                        if (i - 1 < Lenth)
+                        if (i - 1 < length)
                         {
                             amt[i - 1] = price;
                         }
@@ -247,10 +246,10 @@ namespace DalmeRex.common
                 var sendbody = "{\"device\":\"" + bidtyp + "\",\"keywordType\":\"id\",\"period\":\"MONTH\",\"estimateType\":\"exposure-minimum-bid\",\"items\":[\"" + NccKeywordId + "\"],\"estimateDomain\":\"estimate\"}";
                 if (MainForm.Instance != null && MainForm.Instance.rb_avg.Checked)
                 {
-                    authye = "https://manage.searchad.naver.com/api/estimate/median-bid/id";
+                    estimateUrl = "https://manage.searchad.naver.com/api/estimate/median-bid/id";
                     sendbody = "{\"device\":\"" + bidtyp + "\",\"keywordType\":\"id\",\"period\":\"MONTH\",\"estimateType\":\"median-bid\",\"items\":[\"" + NccKeywordId + "\"],\"estimateDomain\":\"estimate\"}";
                 }
-                var rankMoney = websendData.httpPostAuth(authye, NaverCookie.cookieContainerM, sendbody, url, Session.KEYWORD_NAVER_AUTH_KEY, "application/json;charset=UTF-8");
+                var rankMoney = websendData.httpPostAuth(estimateUrl, NaverCookie.cookieContainerM, sendbody, url, Session.KEYWORD_NAVER_AUTH_KEY, "application/json;charset=UTF-8");
                 // The response is wrapped as a one-element list so the same loop reads it.
                 rankMoney = "{\"minAmtList\":[" + rankMoney + "]}";
                 try
@@ -282,9 +281,9 @@ namespace DalmeRex.common
                             jsonObject = null;
                             Console.WriteLine(jex.Message);
                         }
-                        JArray bidsss = JArray.Parse(jsonObject["AmdList"].ToString());
+                        JArray bids = JArray.Parse(jsonObject["AmdList"].ToString());
                         int leastVal = 0;
-                        foreach (JToken tok in bidsss)
+                        foreach (JToken tok in bids)
                         {
 
                             // Start from the estimate plus k when the estimate is at or above b,
@@ -308,11 +307,11 @@ namespace DalmeRex.common
 
                         }
 
-                        // Keeps slots 0..Lenth-1 and zeroes the rest; slot 0 is kept even when
-                        // Lenth is 0.
+                        // Keeps slots 0..length-1 and zeroes the rest; slot 0 is kept even when
+                        // length is 0.
                         for (int i = 1; i < 15; i++)
                         {
-                            if (i > Lenth - 1)
+                            if (i > length - 1)
                             {
                                 amt[i] = 0;
                             }
@@ -327,14 +326,14 @@ namespace DalmeRex.common
                 // floor of 70.
                 if (o == 1 && MainForm.Instance != null && MainForm.Instance.cb_first.Checked)
                 {
-                    for (int i = 1; i < Lenth + 1; i++)
+                    for (int i = 1; i < length + 1; i++)
                     {
                         price = b - (i * k);
                         if (price < 70)
                         {
                             price = 70;
                         }
-                        if (i - 1 < Lenth)
+                        if (i - 1 < length)
                         {
                             amt[i - 1] = price;
                         }
@@ -347,7 +346,7 @@ namespace DalmeRex.common
                 }
                 else
                 {
-                    for (int i = 1; i < Lenth + 1; i++)
+                    for (int i = 1; i < length + 1; i++)
                     {
                         if (i > o)
                         {
@@ -365,7 +364,7 @@ namespace DalmeRex.common
                         {
                             price = 70;
                         }
-                        if (i - 1 < Lenth)
+                        if (i - 1 < length)
                         {
                             amt[i - 1] = price;
                         }
@@ -397,7 +396,7 @@ namespace DalmeRex.common
                 // [210,...,100].
                 for (int i = 11; i > -1; i--)
                 {
-                    price = b + ((k) * i);
+                    price = b + (k * i);
                     amt[11 - i] = price;
                 }
 
