@@ -317,7 +317,7 @@ namespace DalmeRex.common
         public static string getKey()
         {
             WebSendData websendData = new WebSendData();
-             var frm = (MainForm)(Application.OpenForms.OfType<MainForm>().FirstOrDefault());
+             var frm = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
             string result = websendData.httpPut("https://atower.searchad.naver.com/auth/local/extend?refreshToken=" + Session.REFRESHTOKEN,"");
 
             if (result.Equals(""))

@@ -918,112 +918,112 @@ namespace DalmeRex.common
         /// </summary>
         public static IComparer sortKeywordAscending()
         {
-            return (IComparer)new sortKeywordAscendingHelper();
+            return new sortKeywordAscendingHelper();
         }
 
         public static IComparer sortKeywordDescending()
         {
-            return (IComparer)new sortKeywordDescendingHelper();
+            return new sortKeywordDescendingHelper();
         }
 
         public static IComparer sortBidAmtAscending()
         {
-            return (IComparer)new sortBidAmtAscendingHelper();
+            return new sortBidAmtAscendingHelper();
         }
 
         public static IComparer sortBidAmtDescending()
         {
-            return (IComparer)new sortBidAmtDescendingHelper();
+            return new sortBidAmtDescendingHelper();
         }
 
         public static IComparer sortCpcPriceAscending()
         {
-            return (IComparer)new sortCpcPriceAscendingHelper();
+            return new sortCpcPriceAscendingHelper();
         }
 
         public static IComparer sortCpcPriceDescending()
         {
-            return (IComparer)new sortCpcPriceDescendingHelper();
+            return new sortCpcPriceDescendingHelper();
         }
 
         public static IComparer sortOrderAscending()
         {
-            return (IComparer)new sortOrderAscendingHelper();
+            return new sortOrderAscendingHelper();
         }
 
         public static IComparer sortOrderDescending()
         {
-            return (IComparer)new sortOrderDescendingHelper();
+            return new sortOrderDescendingHelper();
         }
 
         public static IComparer sortMaxPriceAscending()
         {
-            return (IComparer)new sortMaxPriceAscendingHelper();
+            return new sortMaxPriceAscendingHelper();
         }
 
         public static IComparer sortMaxPriceDescending()
         {
-            return (IComparer)new sortMaxPriceDescendingHelper();
+            return new sortMaxPriceDescendingHelper();
         }
 
         public static IComparer sortMinPriceAscending()
         {
-            return (IComparer)new sortMinPriceAscendingHelper();
+            return new sortMinPriceAscendingHelper();
         }
 
         public static IComparer sortMinPriceDescending()
         {
-            return (IComparer)new sortMinPriceDescendingHelper();
+            return new sortMinPriceDescendingHelper();
         }
 
         public static IComparer sortP1Ascending()
         {
-            return (IComparer)new sortP1AscendingHelper();
+            return new sortP1AscendingHelper();
         }
 
         public static IComparer sortP1Descending()
         {
-            return (IComparer)new sortP1DescendingHelper();
+            return new sortP1DescendingHelper();
         }
 
         public static IComparer sortP2Ascending()
         {
-            return (IComparer)new sortP2AscendingHelper();
+            return new sortP2AscendingHelper();
         }
 
         public static IComparer sortP2Descending()
         {
-            return (IComparer)new sortP2DescendingHelper();
+            return new sortP2DescendingHelper();
         }
 
         public static IComparer sortP3Ascending()
         {
-            return (IComparer)new sortP3AscendingHelper();
+            return new sortP3AscendingHelper();
         }
 
         public static IComparer sortP3Descending()
         {
-            return (IComparer)new sortP3DescendingHelper();
+            return new sortP3DescendingHelper();
         }
 
         public static IComparer sortP4Ascending()
         {
-            return (IComparer)new sortP4AscendingHelper();
+            return new sortP4AscendingHelper();
         }
 
         public static IComparer sortP4Descending()
         {
-            return (IComparer)new sortP4DescendingHelper();
+            return new sortP4DescendingHelper();
         }
 
         public static IComparer sortP5Ascending()
         {
-            return (IComparer)new sortP5AscendingHelper();
+            return new sortP5AscendingHelper();
         }
 
         public static IComparer sortP5Descending()
         {
-            return (IComparer)new sortP5DescendingHelper();
+            return new sortP5DescendingHelper();
         }
     }
 }

@@ -468,12 +468,12 @@ namespace DalmeRex.common
         /// </summary>
         public static IComparer sortKeywordAscending()
         {
-            return (IComparer)new sortKeywordAscendingHelper();
+            return new sortKeywordAscendingHelper();
         }
 
         public static IComparer sortKeywordDescending()
         {
-            return (IComparer)new sortKeywordDescendingHelper();
+            return new sortKeywordDescendingHelper();
         }
     }
 }

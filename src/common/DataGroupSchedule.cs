@@ -32,7 +32,7 @@ namespace DalmeRex.common
         /// </summary>
         public static IComparer sortKeywordAscending()
         {
-            return (IComparer)new sortKeywordAscendingHelper();
+            return new sortKeywordAscendingHelper();
         }
         private class sortKeywordAscendingHelper : IComparer
         {
@@ -48,7 +48,7 @@ namespace DalmeRex.common
 
         public static IComparer sortKeywordDescending()
         {
-            return (IComparer)new sortKeywordDescendingHelper();
+            return new sortKeywordDescendingHelper();
         }
         private class sortKeywordDescendingHelper : IComparer
         {
