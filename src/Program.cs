@@ -16,8 +16,6 @@ namespace DalmeRex
             Application.SetCompatibleTextRenderingDefault(false);
             MainForm mainForm = new MainForm();
 
-            var f = System.Runtime.InteropServices.RuntimeEnvironment.GetSystemVersion().ToString();
-            
             // Add the event handler for handling UI thread exceptions to the event.
             Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(Application_ThreadException);
 
